@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class JumpArrow : MonoBehaviour 
+{
+    public GameObject JArrow;
+
+    void Start () 
+	{
+	
+	}
+}

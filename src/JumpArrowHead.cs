@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class JumpArrowHead : MonoBehaviour 
+{
+    public GameObject JArrowHead;
+
+    void Start()
+    {
+
+    }
+}
