@@ -27,7 +27,7 @@ public class GameMaster : MonoBehaviour
 
     public int FullVersion;
 
-    void start()
+    void Start()
     {
         switch (levelNumberGM) {
             case 1: 
