@@ -52,6 +52,8 @@ public class Level
         level.jump.LeftLeg = Child(player, "LeftLeg");
         level.jump.RightLeg = Child(player, "RightLeg");
         Wire(level.jump);
+        level.jump.JumpArrow.SetActive(false);
+        level.jump.JumpArrowHead.SetActive(false);
 
         for (int i = 0; i < level.drops.Length; i++)
         {
