@@ -30,10 +30,11 @@ namespace UnityEngine
             return copy;
         }
 
-        // The object goes at the end of the frame in which t seconds of game time have passed.
+        // The object or material goes at the end of the frame in which t seconds of game time have
+        // passed.
         public static void Destroy(Object obj, float t = 0f)
         {
-            Engine.destroys[(GameObject)obj] = Time.time + t;
+            Engine.destroys[obj] = Time.time + t;
         }
     }
 
@@ -216,7 +217,9 @@ namespace UnityEngine
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<(MonoBehaviour owner, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();
-        internal static readonly Dictionary<GameObject, float> destroys = new Dictionary<GameObject, float>();
+        internal static readonly Dictionary<Object, float> destroys = new Dictionary<Object, float>();
+        // The materials the scripts made and have not destroyed.
+        public static readonly List<Material> materials = new List<Material>();
         private static readonly List<(MonoBehaviour owner, IEnumerator routine, float due, int frame)> routines = new List<(MonoBehaviour, IEnumerator, float, int)>();
         private static int frame;
 
@@ -261,10 +264,11 @@ namespace UnityEngine
                         Step(step.owner, step.routine);
                     }
                 }
-                foreach (GameObject gone in destroys.Where(d => Time.time >= d.Value).Select(d => d.Key).ToList())
+                foreach (Object gone in destroys.Where(d => Time.time >= d.Value).Select(d => d.Key).ToList())
                 {
                     destroys.Remove(gone);
-                    objects.RemoveAll(o => o.IsUnder(gone.transform));
+                    materials.Remove(gone as Material);
+                    objects.RemoveAll(o => gone is GameObject g && o.IsUnder(g.transform));
                 }
                 if (SceneManager.loading >= 0)
                 {
@@ -300,6 +304,7 @@ namespace UnityEngine
             behaviours.Clear();
             invokes.Clear();
             destroys.Clear();
+            materials.Clear();
             routines.Clear();
             Time.time = 0f;
             Time.timeScale = 1f;

@@ -269,6 +269,7 @@ namespace UnityEngine
 
         public Material(Shader shader)
         {
+            Engine.materials.Add(this);
         }
     }
 
