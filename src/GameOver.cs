@@ -34,7 +34,7 @@ public class GameOver : MonoBehaviour
 
 	void OnTriggerEnter2D(Collider2D col)
 	{
-            if (col.CompareTag ("ExplosionForce")) 
+            if (col.CompareTag ("ExplosionForce") && !destroyed) 
 			{
             pointsAnimation.transform.position = reactor.transform.position;
             Instantiate(pointsAnimation);

@@ -197,7 +197,9 @@ public class ObjectTests : Fresh
         Level.Contact(level.player.gameObject, level.end.gameObject);
         Engine.Frame();
         Assert.False(level.gm.finish || level.end.ExitLamp.activeSelf || level.hud.GO.enabled);
-        Level.Contact(reactor.gameObject, Level.Placeholder("Blast", "ExplosionForce"));
+        GameObject blast = Level.Placeholder("Blast", "ExplosionForce");
+        Level.Contact(reactor.gameObject, blast);
+        Level.Contact(reactor.gameObject, blast);
         Assert.Equal(8000, level.gm.points);
         Assert.Equal(reactor.reactorDestroyed, reactor.reactorImage.sprite);
         Assert.Equal(3, Clones("pointsAnimation", new Vector3(5f, 5f)) + Clones("energia", new Vector3(5f, 5f)) + Clones("eksplozja", new Vector3(5f, 5f)));
