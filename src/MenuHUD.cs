@@ -150,17 +150,20 @@ public class MenuHUD : MonoBehaviour {
 
 
             // Both the finish and dead checks run every frame while their flag is set, so the
-            // panel setup and the PlayOneShot call repeat each frame; timeScale 0 does not stop
-            // Update.
+            // panel setup repeats each frame; timeScale 0 does not stop Update. The end clip
+            // plays only on the frame its panel is first shown.
             if (gm.finish)
         {
+            // The completion clip plays through GameSound, so it obeys the sound setting rather
+            // than the music setting, even though EndMusicCompleted is unmuted below.
+            if (!LevelCompleted.enabled)
+            {
+                GameSound.PlayOneShot(LevelCompletedMusic);
+            }
             LevelCompleted.enabled = true;
             LevelFailed.enabled = false;
             GameMusic.mute = true;
             EndMusicCompleted.mute = false;
-            // The completion clip plays through GameSound, so it obeys the sound setting rather
-            // than the music setting, even though EndMusicCompleted is unmuted above.
-            GameSound.PlayOneShot(LevelCompletedMusic);
 
             loading.enabled = false;
             Time.timeScale = 0;
@@ -222,10 +225,13 @@ public class MenuHUD : MonoBehaviour {
         }
         if (gm.dead)
         {
+            if (!LevelFailed.enabled)
+            {
+                EndMusicFailed.PlayOneShot(LevelFailedMusic, 0.3f);
+            }
             LevelCompleted.enabled = false;
             LevelFailed.enabled = true;
             GameMusic.mute = true;
-            EndMusicFailed.PlayOneShot(LevelFailedMusic, 0.3f);
         
             loading.enabled = false;
             Time.timeScale = 0;

@@ -68,6 +68,8 @@ public class LevelPlayTests : Fresh
         Assert.True(level.hud.AdJump.enabled);
         Assert.False(level.hud.AdWater.enabled);
         Assert.Equal(0f, Time.timeScale);
+        Engine.Frame();
+        Assert.Single(level.sound.played, clip => clip == level.hud.LevelCompletedMusic);
     }
 
     [Fact]
@@ -214,8 +216,9 @@ public class LevelPlayTests : Fresh
         Assert.True(level.gm.dead);
         Assert.Contains(level.player.krzyk, level.sound.played);
         Assert.True(level.hud.LevelFailed.enabled && level.music.mute);
-        Assert.Contains(level.hud.LevelFailedMusic, level.endMusicFailed.played);
         Assert.Equal(0f, Time.timeScale);
+        Engine.Frame();
+        Assert.Equal(new[] { level.hud.LevelFailedMusic }, level.endMusicFailed.played);
         Assert.Equal(fullVersion == 0, level.hud.AdSkip.enabled);
     }
 
