@@ -57,6 +57,7 @@ public class JumpNewMouseTrajcectory : MonoBehaviour
             Down1 = Input.mousePosition.y;
             Down2 = Input.mousePosition.x;
             clicked = true;
+            home = transform.position;
         }
         if (clicked == true)
         {
@@ -75,15 +76,17 @@ public class JumpNewMouseTrajcectory : MonoBehaviour
             }
             StartCoroutine(drawMyLine(Color.white, .01f));
 
-            home = transform.position;
-            // Fills argo by index, so argo must hold at least samples (15) slots. New spheres are
-            // created on every frame of a drag.
+            // Fills argo by index, so argo must hold at least samples (15) slots. A sphere is
+            // created for each empty slot, so the dots are made once and kept.
             for (int x = 0; x < samples; x++)
             {
-                GameObject dot = GameObject.CreatePrimitive(PrimitiveType.Sphere);
-                dot.GetComponent<Collider>().enabled = false;
-                dot.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-                argo[x] = dot;
+                if (argo[x] == null)
+                {
+                    GameObject dot = GameObject.CreatePrimitive(PrimitiveType.Sphere);
+                    dot.GetComponent<Collider>().enabled = false;
+                    dot.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
+                    argo[x] = dot;
+                }
             }
 
 
@@ -175,6 +178,7 @@ public class JumpNewMouseTrajcectory : MonoBehaviour
         lr.SetPosition(0, DrugaZmienna);
         lr.SetPosition(1, myLine.transform.position);
         yield return new WaitForSeconds(duration);
+        Destroy(lr.material);
         Destroy(myLine);
     }
 

@@ -167,7 +167,9 @@ public class LevelPlayTests : Fresh
         Engine.Frame();
         Input.Move(370f, 260f);
         Engine.Frame();
+        Engine.Frame();
         Assert.DoesNotContain(null, launcher.argo);
+        Assert.Equal(15, Engine.objects.Count(o => o.name == "Sphere"));
         LineRenderer line = Engine.objects.Select(o => o.GetComponent<LineRenderer>()).Last(l => l != null);
         Assert.Equal(new Vector3(-0.3f, -0.4f, 10f), line.positions[0]);
         Input.Release(370f, 260f);
@@ -187,13 +189,16 @@ public class LevelPlayTests : Fresh
             launcher.argo[i] = Level.Make("Dot");
             launcher.argo[i].AddComponent<Renderer>();
         }
-        Input.Move(640f, 360f);
+        Input.Press(640f, 360f);
         launcher.gameObject.SendMessage("OnMouseDown", null);
+        Engine.Frame();
         Input.Move(540f, 260f);
         launcher.gameObject.SendMessage("OnMouseDrag", null);
+        Engine.Frame();
         Assert.Equal(-0.46875f, launcher.transform.position.x, 4);
         Assert.Equal(0.46875f, launcher.argo[5].transform.position.x, 4);
         Assert.Equal(-0.7575f, launcher.argo[5].transform.position.y, 4);
+        Input.Release(540f, 260f);
         launcher.gameObject.SendMessage("OnMouseUp", null);
         Assert.False(launcher.argo[5].GetComponent<Renderer>().enabled);
         Engine.Frame();
