@@ -56,12 +56,14 @@ public class JumpNewMouse : MonoBehaviour {
 
     void Update ()
     {
-        // While paused, any drag in progress is dropped so a press made on a menu cannot launch on
-        // resume.
+        // While paused, any drag in progress is dropped and its arrow hidden, so a press made on a
+        // menu cannot launch on resume.
         if(Time.timeScale == 0)
         {
             isJumping = false;
             clicked = false;
+            this.JumpArrow.SetActive(false);
+            this.JumpArrowHead.SetActive(false);
         }
         if(Time.timeScale != 0) {
 
@@ -119,7 +121,7 @@ public class JumpNewMouse : MonoBehaviour {
 				this.JumpArrowHead.transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, angle ));
 
                 // A new short-lived line object is created every frame while dragging; each
-                // destroys itself after the delay.
+                // destroys itself and its material after the delay.
                 StartCoroutine(drawMyLine (Color.white, .01f));
 
 
@@ -253,6 +255,7 @@ public class JumpNewMouse : MonoBehaviour {
         lr.SetPosition(0, DrugaZmienna);
         lr.SetPosition(1, myLine.transform.position);
         yield return new WaitForSeconds(duration);
+        Destroy(lr.material);
         Destroy(myLine);
     }
 }

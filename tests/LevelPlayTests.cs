@@ -32,6 +32,8 @@ public class LevelPlayTests : Fresh
         Assert.Equal(3f, level.body.velocity.x, 4);
         Assert.Equal(4f, level.body.velocity.y, 4);
         Assert.False(level.jump.JumpArrowHead.activeSelf);
+        Engine.Frame();
+        Assert.Empty(Engine.materials);
     }
 
     [Fact]
