@@ -218,6 +218,15 @@ public class GameMaster : MonoBehaviour
             case 27:
                 highScore = PlayerPrefs.GetInt("pointsLevel27", 0);
                 break;
+            case 28:
+                highScore = PlayerPrefs.GetInt("pointsLevel28", 0);
+                break;
+            case 29:
+                highScore = PlayerPrefs.GetInt("pointsLevel29", 0);
+                break;
+            case 30:
+                highScore = PlayerPrefs.GetInt("pointsLevel30", 0);
+                break;
                 
         }
     }
