@@ -173,9 +173,9 @@ public class JumpNewMouseTrajcectory : MonoBehaviour
         lr.SetColors(color, color);
         lr.SetWidth(.03f, .05f);
         lr.sortingOrder = 10;
-        Vector3 DrugaZmienna = new Vector3(myLine.transform.position.x - jumpStrongLeft / 100f, myLine.transform.position.y - jumpStrongUp / 100f, 10f);
+        Vector3 dragPoint = new Vector3(myLine.transform.position.x - jumpStrongLeft / 100f, myLine.transform.position.y - jumpStrongUp / 100f, 10f);
 
-        lr.SetPosition(0, DrugaZmienna);
+        lr.SetPosition(0, dragPoint);
         lr.SetPosition(1, myLine.transform.position);
         yield return new WaitForSeconds(duration);
         Destroy(lr.material);
