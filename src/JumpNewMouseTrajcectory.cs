@@ -31,8 +31,8 @@ public class JumpNewMouseTrajcectory : MonoBehaviour
     public int powerJumpTime = 501;
     private int samples = 15;
     private float spacing = 0.1f;
-    private Vector3 offset = new Vector3(0, 0, 0);
-    private Vector3 home = new Vector3(0, 0, 0);
+    private Vector3 offset = Vector3.zero;
+    private Vector3 home = Vector3.zero;
     public float jumpHeight;
     public float jumpMax;
     public float jumpLim;
@@ -252,8 +252,8 @@ public class JumpNewMouseTrajcectory : MonoBehaviour
         Vector3 tempDot = transform.position;
         // Preview uses the projectile formula y = v*t + g*t*t/2 at steps of 0.1 s, matching the
         // launch velocity from OnMouseUp.
-        float i = (force * (home - transform.position)).y;
-        float aa = 0;
+        float launchVelocityY = (force * (home - transform.position)).y;
+        float flightTime = 0;
         // y is zeroed so only x accumulates in the loop; y is then recomputed in closed form for
         // each dot.
         tempDot.y = 0;
@@ -261,8 +261,8 @@ public class JumpNewMouseTrajcectory : MonoBehaviour
         {
 
             tempDot += force * (home - transform.position) * spacing;
-            aa += spacing;
-            tempDot.y = i * aa + 0.5f * Physics.gravity.y * aa * aa + transform.position.y;
+            flightTime += spacing;
+            tempDot.y = launchVelocityY * flightTime + 0.5f * Physics.gravity.y * flightTime * flightTime + transform.position.y;
             argo[x].transform.position = tempDot;
         }
     }
