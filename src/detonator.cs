@@ -22,8 +22,8 @@ public class detonator : MonoBehaviour
         if (other.CompareTag("Energy")) return;
 
 
-        przycisk czyBrak = dzwignia.GetComponent<przycisk>();
-        if (!czyBrak.czyOn())
+        przycisk dzwigniaScript = dzwignia.GetComponent<przycisk>();
+        if (!dzwigniaScript.czyOn())
         {
             animatorDzwignia.SetTrigger("On");
             wybuch.transform.position = dynamit.transform.position;
@@ -32,7 +32,7 @@ public class detonator : MonoBehaviour
             
             Destroy(dynamit);
             dzwignia.GetComponent<Collider2D>().isTrigger = false;
-            czyBrak.czyOn(true);
+            dzwigniaScript.czyOn(true);
         }
     }
 }
